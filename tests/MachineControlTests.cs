@@ -196,7 +196,7 @@ public class MachineControlTests
 	}
 
 	// Clicks the Option button; while the dialog is open, changes both values and closes it with the named button.
-	static MachineControlOption ChangeInDialog(MachineControl c, string button, ref bool seriesEnabled)
+	static MachineControlOption ChangeInDialog(MachineControl c, string button, out bool seriesEnabled)
 	{
 		MachineControlOption dialog = Option(c);
 		bool enabled = true;
@@ -222,13 +222,13 @@ public class MachineControlTests
 		WithOptionFile(OptionOn, delegate
 		{
 			MachineControl c = Loaded();
-			bool seriesEnabled = true;
-			MachineControlOption dialog = ChangeInDialog(c, "btCancel", ref seriesEnabled);
+			bool seriesEnabled;
+			MachineControlOption dialog = ChangeInDialog(c, "btCancel", out seriesEnabled);
 			Assert.False(seriesEnabled);
 			Assert.True(dialog.chEnableCpuCheckCommand.Checked);
 			Assert.Equal(0, dialog.cbSeries.SelectedIndex);
 
-			ChangeInDialog(c, "btOK", ref seriesEnabled);
+			ChangeInDialog(c, "btOK", out seriesEnabled);
 			Assert.False(dialog.chEnableCpuCheckCommand.Checked);
 			Assert.Equal(1, dialog.cbSeries.SelectedIndex);
 		});
