@@ -45,7 +45,7 @@ namespace BradeVel.BaseClasses.EditDriver
 				ctl.Text = m_api[key].ToString();
 				NumericUpDown spin = ctl as NumericUpDown;
 				decimal value;
-				if(spin != null && decimal.TryParse(ctl.Text, out value) && spin.Minimum <= value && value <= spin.Maximum)
+				if(spin != null && InRange(spin, out value))
 					spin.Value = value;
 			}
 			AddControlSummary(ctl, key, ctl.Text);
@@ -72,8 +72,9 @@ namespace BradeVel.BaseClasses.EditDriver
 				m_api[key] = values[combo.SelectedIndex];
 				return;
 			}
-			if(m_api[key] != null && Array.IndexOf(values, m_api[key].ToString()) >= 0)
-				combo.SelectedIndex = Array.IndexOf(values, m_api[key].ToString());
+			int index = m_api[key] == null ? -1 : Array.IndexOf(values, m_api[key].ToString());
+			if(index >= 0)
+				combo.SelectedIndex = index;
 			AddControlSummary(combo, key, combo.Text);
 		}
 
@@ -101,12 +102,18 @@ namespace BradeVel.BaseClasses.EditDriver
 		{
 			NumericUpDown spin = sender as NumericUpDown;
 			decimal value;
-			if(spin == null || (decimal.TryParse(spin.Text, out value) && spin.Minimum <= value && value <= spin.Maximum))
+			if(spin == null || InRange(spin, out value))
 				return true;
 			ShowRangeError(string.Format(GetRangeFormat(), spin.Minimum, spin.Maximum));
 			if(m_Event[sender] != null)
 				DDX_Text(false, spin, m_Event[sender].ToString());
 			return false;
+		}
+
+		// Whether the spin's text is a number from its Minimum to its Maximum.
+		private static bool InRange(NumericUpDown spin, out decimal value)
+		{
+			return decimal.TryParse(spin.Text, out value) && spin.Minimum <= value && value <= spin.Maximum;
 		}
 
 		protected string GetRangeFormat()
