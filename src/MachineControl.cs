@@ -139,6 +139,7 @@ namespace BradeVel.Drivers.MIT_ALNK
 				{
 					components.Dispose();
 				}
+				clMachineControlOption.Dispose();
 			}
 			base.Dispose( disposing );
 		}
