@@ -452,7 +452,7 @@ namespace BradeVel.Drivers.MIT_ALNK
 					uiValue = uint.Parse(udPlcNo.Text);
 					// Valid controller numbers are 0–64 plus 255 alone. A bad entry is replaced by
 					// the last accepted value in iPlcNo.
-					if((64 < uiValue) && (255 != uiValue))
+					if((PLCNO_SPIN_RANGE_MAX < uiValue) && (PLCNO_SPIN_RANGE_EXCEPT != uiValue))
 					{
 						udPlcNo.Text = iPlcNo.ToString();
 						bError = true;
@@ -531,14 +531,14 @@ namespace BradeVel.Drivers.MIT_ALNK
 				// and Value holds the new one. Stepping up from 64 (text 64, Value 65) jumps to
 				// 255. Stepping down from 255 (text 255, Value 254) is caught by the next check
 				// and lands on 64.
-				if( (64 <= uiValue) && (uiValue < 255) && ((decimal)uiValue < udPlcNo.Value))
+				if( (PLCNO_SPIN_RANGE_MAX <= uiValue) && (uiValue < PLCNO_SPIN_RANGE_EXCEPT) && ((decimal)uiValue < udPlcNo.Value))
 				{
-					udPlcNo.Value = 255;
+					udPlcNo.Value = PLCNO_SPIN_RANGE_EXCEPT;
 					return;
 				}
 
-				if( (64 < uiValue) && (uiValue <= 255) && ((decimal)uiValue > udPlcNo.Value))
-					udPlcNo.Value = 64;
+				if( (PLCNO_SPIN_RANGE_MAX < uiValue) && (uiValue <= PLCNO_SPIN_RANGE_EXCEPT) && ((decimal)uiValue > udPlcNo.Value))
+					udPlcNo.Value = PLCNO_SPIN_RANGE_MAX;
 			}
 		}
 
