@@ -107,8 +107,7 @@ namespace BradeVel.Drivers.MIT_ALNK
 			for(int i=0; ctlName[i] != null; i++)
 			{
 				ctl = ControlGet(ctlName[i]);
-				Point point = ctl.Location;
-				pnt = new Point(point.X - pntOffset.X, ctl.Location.Y - pntOffset.Y);
+				pnt = new Point(ctl.Location.X - pntOffset.X, ctl.Location.Y - pntOffset.Y);
 				ctl.Location = pnt;
 			}
 
@@ -124,8 +123,7 @@ namespace BradeVel.Drivers.MIT_ALNK
 
 			// The height shrinks by the whole accumulated vertical offset. Any later move of the
 			// controls has to keep this offset in step.
-			Size newSize = new Size(this.Size.Width, this.Size.Height - pntOffset.Y);
-			Size = newSize;
+			Size = new Size(this.Size.Width, this.Size.Height - pntOffset.Y);
 		}
 
 		/// <summary>
@@ -466,7 +464,7 @@ namespace BradeVel.Drivers.MIT_ALNK
 				try
 				{
 					uiValue = uint.Parse(ndStation.Text);
-					if( (decimal)uiValue < ndStation.Minimum || ndStation.Maximum < (decimal)uiValue)
+					if( uiValue < ndStation.Minimum || ndStation.Maximum < uiValue)
 					{
 						ndStation.Text = iStation.ToString();
 						bError = true;
@@ -531,13 +529,13 @@ namespace BradeVel.Drivers.MIT_ALNK
 				// and Value holds the new one. Stepping up from 64 (text 64, Value 65) jumps to
 				// 255. Stepping down from 255 (text 255, Value 254) is caught by the next check
 				// and lands on 64.
-				if( (PLCNO_SPIN_RANGE_MAX <= uiValue) && (uiValue < PLCNO_SPIN_RANGE_EXCEPT) && ((decimal)uiValue < udPlcNo.Value))
+				if( (PLCNO_SPIN_RANGE_MAX <= uiValue) && (uiValue < PLCNO_SPIN_RANGE_EXCEPT) && (uiValue < udPlcNo.Value))
 				{
 					udPlcNo.Value = PLCNO_SPIN_RANGE_EXCEPT;
 					return;
 				}
 
-				if( (PLCNO_SPIN_RANGE_MAX < uiValue) && (uiValue <= PLCNO_SPIN_RANGE_EXCEPT) && ((decimal)uiValue > udPlcNo.Value))
+				if( (PLCNO_SPIN_RANGE_MAX < uiValue) && (uiValue <= PLCNO_SPIN_RANGE_EXCEPT) && (uiValue > udPlcNo.Value))
 					udPlcNo.Value = PLCNO_SPIN_RANGE_MAX;
 			}
 		}
